@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WorkShopPrefab : MonoBehaviour
+{
+    public bool done;
+
+    public void Done()
+    {
+        done = true;
+    }
+}
